@@ -1,0 +1,25 @@
+using System;
+using System.Configuration;
+using System.Net.Http;
+
+namespace AlneVio.Application.Core.Api
+{
+    /// <summary>
+    /// Base class that gives each subclass its own HttpClient, pointed at the URL setting.
+    /// </summary>
+    public class Api
+    {
+        protected HttpClient HttpClient;
+
+        public Api()
+        {
+            // Timeout of 500000 ms, about 8.3 minutes, to allow large batch posts.
+            HttpClient httpClient = new HttpClient
+            {
+                BaseAddress = new Uri(ConfigurationManager.AppSettings["URL"]),
+                Timeout = TimeSpan.FromMilliseconds(500_000)
+            };
+            HttpClient = httpClient;
+        }
+    }
+}

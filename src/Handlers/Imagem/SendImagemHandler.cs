@@ -1,0 +1,142 @@
+using AlneVio.Application.Contracts;
+using System;
+using System.IO;
+using System.Threading.Tasks;
+using AlneVio.DataTransferObjects;
+using Newtonsoft.Json;
+
+using AlneVio.Application.Core;
+using AlneVio.Application.Models;
+using AlneVio.Application.Services;
+using AlneVio.Application.Core.Api;
+using System.Collections.Generic;
+using AlneVio.Application.DataTransferObjects.Imagem;
+using AlneVio.Application.Handlers.Produto;
+
+namespace AlneVio.Application.Handlers.Imagem
+{
+    /// <summary>
+    /// Replaces the images of each product variation in the store: it deletes the existing ones
+    /// first, then posts the full set read from the database.
+    /// </summary>
+    public class SendImagemHandler
+    {
+        private readonly IImagemRepository _repository;
+        private Response response;
+        private bool respResponse;
+        private int respCount;
+
+        public SendImagemHandler(IImagemRepository repository)
+        {
+            _repository = repository;
+        }
+
+        public async Task Handle()
+        {
+            try
+            {
+                LogDesempenho LogDesempenho = new LogDesempenho();
+                ImagemApi imagemApi = new ImagemApi();
+
+                LogDesempenho.LogEtapaIni("busca das imagens no banco de dados");
+                var listaMapaImagens = await _repository.GetImagens();
+                LogDesempenho.LogEtapaFim("busca das imagens no banco de dados");
+
+                // Each inner list holds the images of one product and variation, so the first
+                // entry supplies the keys for the whole group; an empty group would throw here and
+                // abort the run.
+                foreach (var listaimagens in listaMapaImagens)
+                {
+                    var productId = Convert.ToString(listaimagens[0].Codigo);
+                    var variation = Convert.ToString(listaimagens[0].Variacao);
+                    var secondVariation = Convert.ToString(listaimagens[0].CodigoTamanho);
+
+                    // The delete runs before the upload, so if the upload then fails, the
+                    // variation is left with no images in the store.
+                    await SendProdutoHandler.DeleteImages(productId, variation, true);
+
+                    var arrayImages = new List<ImagemDTONovo>();
+
+                    foreach (var imagem in listaimagens)
+                    {
+                        var image = new ImagemDTONovo()
+                        {
+                            Imagem = imagem.Url,
+                            Variacao = imagem.Variacao,
+                            Codigo = imagem.Codigo,
+                            Posicao = imagem.Posicao,
+                            Opcao = imagem.Opcao,
+                        };
+
+                        arrayImages.Add(image);
+                    }
+
+                    var requestData = new ImagemRequest()
+                    {
+                        Imagens = arrayImages.ToArray()
+                    };
+
+                    // Every payload is appended to this file before sending, successful or not, so
+                    // the file grows on every run.
+                    var request = JsonConvert.SerializeObject(requestData);
+                    var getJsonImage = @"C:/Temp/imagens_json.txt";
+
+                    if (!File.Exists(getJsonImage))
+                    {
+                        File.Create(getJsonImage).Close();
+                    }
+
+                    using StreamWriter sw = File.AppendText(getJsonImage);
+                    sw.WriteLine(request.ToString());
+                    sw.Close();
+
+                    respResponse = false;
+                    respCount = 0;
+
+                    // "respCount <= 1" allows two attempts, so the "respCount == 3" branch below
+                    // is never reached and nothing is written to the unsent-images log.
+                    while (!respResponse && respCount <= 1)
+                    {
+                        respCount++;
+                        try
+                        {
+                            LogDesempenho.LogReq();
+                            response = await imagemApi.SendImagem(requestData);
+
+                            // A non-"0" answer leaves respResponse false, so the request is sent a
+                            // second time.
+                            if (response.Error.Equals("0"))
+                            {
+                                LogDesempenho.LogRes();
+                                respResponse = true;
+                            }
+
+                            if (respCount == 3)
+                            {
+                                var path = @"C:/Temp/imagens_nao_enviadas_log.txt";
+
+                                if (!File.Exists(path))
+                                {
+                                    File.Create(path).Close();
+                                }
+
+                                using StreamWriter error_log_file = File.AppendText(path);
+                                error_log_file.WriteLine(response.ToString());
+                                error_log_file.Close();
+                            }
+                        }
+                        catch (Exception)
+                        {
+                            respResponse = false;
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                Log.AddLog(ex);
+                throw;
+            }
+        }
+    }
+}
