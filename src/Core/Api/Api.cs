@@ -11,6 +11,9 @@ namespace AlneVio.Application.Core.Api
     {
         protected HttpClient HttpClient;
 
+        // The DTOs name their JSON fields with Newtonsoft's [JsonProperty].
+        protected static readonly Refit.RefitSettings Settings = new Refit.RefitSettings(new Refit.NewtonsoftJsonContentSerializer());
+
         public Api()
         {
             // Timeout of 500000 ms, about 8.3 minutes, to allow large batch posts.

@@ -16,7 +16,7 @@ namespace AlneVio.Application.Core.Api
         public EstoqueApi()
             : base()
         {
-            this.Api = Refit.RestService.For<IEstoqueApi>(this.HttpClient);
+            this.Api = Refit.RestService.For<IEstoqueApi>(this.HttpClient, Settings);
         }
 
         /// <summary>

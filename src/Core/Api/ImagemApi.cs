@@ -17,7 +17,7 @@ namespace AlneVio.Application.Core.Api
 
         public ImagemApi() : base()
         {
-            this.Api = Refit.RestService.For<IImagemApi>(this.HttpClient);
+            this.Api = Refit.RestService.For<IImagemApi>(this.HttpClient, Settings);
         }
 
         /// <summary>

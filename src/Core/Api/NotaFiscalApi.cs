@@ -16,7 +16,7 @@ namespace AlneVio.Application.Core.Api
         public NotaFiscalApi()
             : base()
         {
-            this.Api = Refit.RestService.For<INotaFiscalApi>(this.HttpClient);
+            this.Api = Refit.RestService.For<INotaFiscalApi>(this.HttpClient, Settings);
         }
 
         /// <summary>

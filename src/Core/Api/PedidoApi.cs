@@ -17,7 +17,7 @@ namespace AlneVio.Application.Core.Api
 
         public PedidoApi() : base()
         {
-            this.Api = Refit.RestService.For<IPedidoApi>(this.HttpClient);
+            this.Api = Refit.RestService.For<IPedidoApi>(this.HttpClient, Settings);
         }
 
         /// <summary>

@@ -17,7 +17,7 @@ namespace AlneVio.Application.Core.Api
 
         public ProdutoApi() : base()
         {
-            this.Api = Refit.RestService.For<IProdutoApi>(this.HttpClient);
+            this.Api = Refit.RestService.For<IProdutoApi>(this.HttpClient, Settings);
         }
 
         /// <summary>
@@ -70,7 +70,7 @@ namespace AlneVio.Application.Core.Api
 
         public ProdutoPrecoApi() : base()
         {
-            this.Api = Refit.RestService.For<IProdutoPrecoApi>(this.HttpClient);
+            this.Api = Refit.RestService.For<IProdutoPrecoApi>(this.HttpClient, Settings);
         }
 
         /// <summary>
@@ -102,7 +102,7 @@ namespace AlneVio.Application.Core.Api
 
         public ProdutoQtdApi() : base()
         {
-            this.Api = Refit.RestService.For<IProdutoApi>(this.HttpClient);
+            this.Api = Refit.RestService.For<IProdutoApi>(this.HttpClient, Settings);
         }
 
 

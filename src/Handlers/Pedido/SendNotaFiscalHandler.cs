@@ -74,7 +74,7 @@ namespace AlneVio.Application.Handlers.Pedido
                                 // The local status update happens only after the API accepted the
                                 // invoice, so a failed save leaves the order to be sent again on a
                                 // later run.
-                                if (!_repository.SaveNFStatus(nf.Pedido))
+                                if (!_repository.SaveNFStatus(nf.Pedido) || !_repository.SaveOrderStatus(nf.Pedido))
                                 {
                                     Log.AddLog("Não foi possível atualizar o status do pedido");
                                 }
