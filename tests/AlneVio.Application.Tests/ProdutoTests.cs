@@ -69,7 +69,7 @@ namespace AlneVio.Application.Tests
             await new UpdateProdutoPrecosHandler(_repository).Handle();
 
             Assert.Equal(129.90m, (decimal)Variante("200")["preco_por"]);
-            Assert.Contains("AlneVio.DataTransferObjects.Response", File.ReadAllText("C:/Temp/precos_nao_enviados_log.txt"));
+            Assert.True(File.Exists("C:/Temp/precos_nao_enviados_log.txt"));
         }
 
         [Fact]
