@@ -9,7 +9,8 @@ namespace AlneVio.Application.Core
 {
     /// <summary>
     /// Process-wide rate limit shared by every Api subclass: at most MaxRequests calls per
-    /// SecondsPerMaxRequests window. The count and stopwatch are static and have no locking.
+    /// SecondsPerMaxRequests window. The count is static and changed atomically, since the timer
+    /// resets it on its own thread.
     /// </summary>
     public static class Global
     {
@@ -60,7 +61,7 @@ namespace AlneVio.Application.Core
 
         public static void addCount(int n)
         {
-            count += n;
+            Interlocked.Add(ref count, n);
         }
 
         /// <summary>
@@ -82,7 +83,7 @@ namespace AlneVio.Application.Core
         /// </summary>
         public static void OnTimer(Object sender, ElapsedEventArgs args)
         {
-            Global.count = 0;
+            Interlocked.Exchange(ref Global.count, 0);
             Global.stopWatch.Restart();
 
         }

@@ -348,7 +348,7 @@ namespace AlneVio.Application.Handlers
                         Variacao = produto.Variacao,
                         Referencia = produto.Referencia,
                         Marca = produto.Marca,
-                        Descricao = produto.Detalhamento.Replace("\n", "<br>"),
+                        Descricao = produto.Detalhamento?.Replace("\n", "<br>"),
                         CaracteristicasTecnicas = produto.InformacoesAdicionais,
                         Peso = (double)produto.Peso,
                         Medidas = produto.Medidas,
@@ -422,9 +422,9 @@ namespace AlneVio.Application.Handlers
 
                     writer1.Close();
 
-                    // Each batch gets at most two attempts: respCount starts at 0 and the loop
-                    // stops once it passes 1. A success ends the loop early.
-                    while (!respResponse && respCount <= 1)
+                    // Each batch gets at most three attempts: respCount starts at 0 and the loop
+                    // stops once it reaches 3. A success ends the loop early.
+                    while (!respResponse && respCount < 3)
                     {
                         respCount++;
                         try
@@ -440,7 +440,7 @@ namespace AlneVio.Application.Handlers
                                 respResponse = true;
                             }
                             
-                            if (respCount == 3)
+                            if (!respResponse && respCount == 3)
                             {
                                 var file1 = @"C:/Temp/produtos_nao_enviados_log.txt";
                                 if (!File.Exists(file1))
@@ -455,8 +455,9 @@ namespace AlneVio.Application.Handlers
                             }
 
                         }
-                        catch
+                        catch (Exception e)
                         {
+                            Log.AddLog(e);
                             respResponse = false;
 
                         }

@@ -41,7 +41,21 @@ namespace AlneVio.Application.Tests
         }
 
         [Fact]
-        public async Task A_variants_old_images_are_replaced_by_the_new_urls()
+        public async Task A_refused_stock_row_is_retried_and_logged_and_an_error_page_stops_no_row()
+        {
+            LojaFixture.Execute("INSERT INTO estoque (Id, Estabelecimento, QuantidadeDeEstoqueSemReservas, Acao) VALUES (3100101, 1, 4, 3), (3100102, 1, 6, 3)");
+            var handler = new SendEstoqueHandler(new EstoqueRepository(LojaFixture.ConnectionString));
+
+            await _fixture.RunAgainst(body => body.Contains("3100101")
+                ? (200, "{\"error\":\"9\",\"message\":\"Recusado\"}")
+                : (502, "<html><body>Bad Gateway</body></html>"), handler.Handle);
+
+            Assert.Contains("3100101", File.ReadAllText("C:/Temp/estoque_nao_enviados_log.txt"));
+            Assert.Contains("502", File.ReadAllText("C:/Temp/estoque_erro_desconhecido_log.txt"));
+        }
+
+        [Fact]
+        public async Task A_variants_old_images_are_replaced_by_the_new_urls_and_failed_uploads_are_logged()
         {
             var imagem = Path.GetFullPath("C:/Temp/antiga.png");
             using (var bitmap = new Bitmap(20, 20))
@@ -50,12 +64,17 @@ namespace AlneVio.Application.Tests
             }
             LojaFixture.InsertProduto("400", "40001", 4000101, imagem);
             await new SendProdutoHandler(_produtoRepository).Handle();
-            LojaFixture.Execute("INSERT INTO imagem VALUES ('400', '40001', '4000101', 'http://imagens.local/2.jpg', 2, 0), ('400', '40001', '4000101', 'http://imagens.local/1.jpg', 1, 1)");
+            LojaFixture.Execute("INSERT INTO imagem VALUES ('400', '40001', '4000101', 'http://imagens.local/2.jpg', 2, 0), ('400', '40001', '4000101', 'http://imagens.local/1.jpg', 1, 1), ('499', '49901', '4990101', 'http://imagens.local/9.jpg', 1, 1)");
+            var handler = new SendImagemHandler(new ImagemRepository(LojaFixture.ConnectionString));
 
-            await new SendImagemHandler(new ImagemRepository(LojaFixture.ConnectionString)).Handle();
+            await handler.Handle();
 
             var imagens = _fixture.Loja.Produtos.Single(p => (string)p["produto_codigo"] == "400")["imagens"]["imagem"];
             Assert.Equal(new[] { "http://imagens.local/1.jpg", "http://imagens.local/2.jpg" }, imagens.Select(i => (string)i["imagem"]));
+            Assert.True(File.Exists("C:/Temp/imagens_nao_enviadas_log.txt"));
+
+            await _fixture.RunAgainst(body => (200, "{}"), handler.Handle);
+            Assert.Contains("NullReferenceException", File.ReadAllText(LojaFixture.LogFile));
         }
     }
 }

@@ -5,6 +5,9 @@ using StoreApi;
 using System;
 using System.Configuration;
 using System.IO;
+using System.Net;
+using System.Text;
+using System.Threading.Tasks;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -30,6 +33,11 @@ namespace AlneVio.Application.Tests
         public static string ConnectionString => ConfigurationManager.ConnectionStrings["ERP"].ConnectionString;
 
         /// <summary>
+        /// The file that Log writes, beside the program's assembly.
+        /// </summary>
+        public static string LogFile => Path.Combine(Path.GetDirectoryName(typeof(Log).Assembly.Location), "LOG");
+
+        /// <summary>
         /// An empty database from db/schema.sql and an empty C:/Temp.
         /// </summary>
         public void Reset()
@@ -40,6 +48,40 @@ namespace AlneVio.Application.Tests
                 Directory.Delete("C:/Temp", true);
             }
             Directory.CreateDirectory("C:/Temp");
+            File.Delete(LogFile);
+        }
+
+        /// <summary>
+        /// Runs a job while the store's URL answers each request body with the status and body
+        /// that answer gives, in place of the stand-in, which starts again afterwards.
+        /// </summary>
+        public async Task RunAgainst(Func<string, (int Status, string Body)> answer, Func<Task> job)
+        {
+            Loja.Stop();
+            var listener = new HttpListener();
+            listener.Prefixes.Add(ConfigurationManager.AppSettings["URL"]);
+            listener.Start();
+            Task.Run(() =>
+            {
+                while (true)
+                {
+                    var context = listener.GetContext();
+                    var (status, body) = answer(new StreamReader(context.Request.InputStream).ReadToEnd());
+                    var bytes = Encoding.UTF8.GetBytes(body);
+                    context.Response.StatusCode = status;
+                    context.Response.OutputStream.Write(bytes, 0, bytes.Length);
+                    context.Response.Close();
+                }
+            });
+            try
+            {
+                await job();
+            }
+            finally
+            {
+                listener.Close();
+                Loja.Start();
+            }
         }
 
         public static void Execute(string sql, object param = null)

@@ -41,7 +41,7 @@ namespace AlneVio.Application.Tests
             {
                 LojaFixture.InsertProduto((100 + i).ToString(), "100" + i, 10000 + i, i == 0 ? imagem : null);
             }
-            LojaFixture.Execute("UPDATE produto SET CategoriaCodigo = 1, CategoriaDescricao = 'Roupas', SubCategoriaCodigo = 2, SubCategoriaDescricao = 'Camisetas', SubsubCategoriaCodigo = 3, SubsubCategoriaDescricao = 'Manga curta', NomeCaracteristicaACodigo = 7, NomeCaracteristicaADescricao = 'Material', CaracteristicaACodigo = 8, CaracteristicaADescricao = 'Algodão' WHERE Id = '100'");
+            LojaFixture.Execute("UPDATE produto SET CategoriaCodigo = 1, CategoriaDescricao = 'Roupas', SubCategoriaCodigo = 2, SubCategoriaDescricao = 'Camisetas', SubsubCategoriaCodigo = 3, SubsubCategoriaDescricao = 'Manga curta', NomeCaracteristicaACodigo = 7, NomeCaracteristicaADescricao = 'Material', CaracteristicaACodigo = 8, CaracteristicaADescricao = 'Algodão', Detalhamento = NULL WHERE Id = '100'");
 
             await new SendProdutoHandler(_repository).Handle();
 
@@ -60,6 +60,19 @@ namespace AlneVio.Application.Tests
         }
 
         [Fact]
+        public async Task A_batch_the_store_refuses_or_fails_is_logged()
+        {
+            LojaFixture.InsertProduto("150", "15001", 1500101);
+            var handler = new SendProdutoHandler(_repository);
+
+            await _fixture.RunAgainst(body => (200, "{\"error\":\"1\"}"), handler.Handle);
+            await _fixture.RunAgainst(body => (503, "<html><body>Service Unavailable</body></html>"), handler.Handle);
+
+            Assert.True(File.Exists("C:/Temp/produtos_nao_enviados_log.txt"));
+            Assert.Contains("503", File.ReadAllText(LojaFixture.LogFile));
+        }
+
+        [Fact]
         public async Task Prices_reach_their_variant_and_an_unknown_colour_is_logged()
         {
             LojaFixture.InsertProduto("200", "20001", 2000101);
@@ -70,6 +83,12 @@ namespace AlneVio.Application.Tests
 
             Assert.Equal(129.90m, (decimal)Variante("200")["preco_por"]);
             Assert.True(File.Exists("C:/Temp/precos_nao_enviados_log.txt"));
+
+            File.Delete("C:/Temp/precos_nao_enviados_log.txt");
+            var respostas = 0;
+            await _fixture.RunAgainst(body => (200, ++respostas < 3 ? "{\"error\":\"1\"}" : "{\"error\":\"0\"}"), new UpdateProdutoPrecosHandler(_repository).Handle);
+            Assert.Equal(4, respostas);
+            Assert.False(File.Exists("C:/Temp/precos_nao_enviados_log.txt"), "a price accepted on the third attempt is not logged as unsent");
         }
 
         [Fact]
@@ -83,6 +102,9 @@ namespace AlneVio.Application.Tests
 
             Assert.Equal(1, LojaFixture.Scalar<int>("SELECT Atualiza FROM produto WHERE Id = '500'"));
             Assert.Equal(0, LojaFixture.Scalar<int>("SELECT Atualiza FROM produto WHERE Id = '599'"));
+
+            await _fixture.RunAgainst(body => (503, "<html><body>Service Unavailable</body></html>"), new GetProdutoHandler(_repository).Handle);
+            Assert.Contains("503", File.ReadAllText(LojaFixture.LogFile));
         }
     }
 }

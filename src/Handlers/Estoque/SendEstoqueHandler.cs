@@ -69,9 +69,9 @@ namespace AlneVio.Application.Handlers.Estoque
                     respResponse = false;
                     respCount = 0;
 
-                    // "respCount < 1" gives a single attempt per row, which makes the "respCount
-                    // == 3" branch unreachable.
-                    while (!respResponse && respCount < 1)
+                    // At most three attempts per row; a row still refused after the third is
+                    // written to the unsent-row log.
+                    while (!respResponse && respCount < 3)
                     {
                         respCount++;
                         try
@@ -127,7 +127,7 @@ namespace AlneVio.Application.Handlers.Estoque
                                 respResponse = true;
                             }
 
-                            if (respCount == 3)
+                            if (!respResponse && respCount == 3)
                             {
                                 var request = JsonConvert.SerializeObject(estoqueRequest);                              
 
@@ -148,10 +148,18 @@ namespace AlneVio.Application.Handlers.Estoque
                         {
                             // Refit throws ApiException on a non-success HTTP status, and its body
                             // may still carry a Response; "42" can arrive this way as well as in a
-                            // normal response.
-                            var result = ex is ApiException apiException && apiException.Content != null
-                                ? JsonConvert.DeserializeObject<Response>(apiException.Content)
-                                : null;
+                            // normal response. A body that is not JSON, such as an error page,
+                            // gives no Response.
+                            Response result = null;
+                            try
+                            {
+                                result = ex is ApiException apiException && apiException.Content != null
+                                    ? JsonConvert.DeserializeObject<Response>(apiException.Content)
+                                    : null;
+                            }
+                            catch (JsonException)
+                            {
+                            }
 
                             if (result?.Error == "42")
                             {

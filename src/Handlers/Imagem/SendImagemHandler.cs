@@ -93,9 +93,9 @@ namespace AlneVio.Application.Handlers.Imagem
                     respResponse = false;
                     respCount = 0;
 
-                    // "respCount <= 1" allows two attempts, so the "respCount == 3" branch below
-                    // is never reached and nothing is written to the unsent-images log.
-                    while (!respResponse && respCount <= 1)
+                    // At most three attempts; images still refused after the third are written
+                    // to the unsent-images log.
+                    while (!respResponse && respCount < 3)
                     {
                         respCount++;
                         try
@@ -103,15 +103,15 @@ namespace AlneVio.Application.Handlers.Imagem
                             LogDesempenho.LogReq();
                             response = await imagemApi.SendImagem(requestData);
 
-                            // A non-"0" answer leaves respResponse false, so the request is sent a
-                            // second time.
+                            // A non-"0" answer leaves respResponse false, so the request is sent
+                            // again.
                             if (response.Error.Equals("0"))
                             {
                                 LogDesempenho.LogRes();
                                 respResponse = true;
                             }
 
-                            if (respCount == 3)
+                            if (!respResponse && respCount == 3)
                             {
                                 var path = @"C:/Temp/imagens_nao_enviadas_log.txt";
 
@@ -125,8 +125,9 @@ namespace AlneVio.Application.Handlers.Imagem
                                 error_log_file.Close();
                             }
                         }
-                        catch (Exception)
+                        catch (Exception ex)
                         {
+                            Log.AddLog(ex);
                             respResponse = false;
                         }
                     }

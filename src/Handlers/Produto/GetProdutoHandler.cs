@@ -44,6 +44,7 @@ namespace AlneVio.Application.Handlers.Produto
                 while (respResponse == false && respCount <= 3)
                 {
                     respCount++;
+                    produtosList.Clear();
                     try
                     {
                         response = await produtoQtdApi.GetProdutos(limiteRequest);
@@ -64,10 +65,16 @@ namespace AlneVio.Application.Handlers.Produto
                         {
                             respResponse = true;
                         }
+                    }
+                    catch (Exception e)
+                    {
+                        // Any failure from the API, parsing or the repository is logged here and
+                        // retried, so it never reaches the outer catch.
+                        Log.AddLog(e);
+                        respResponse = false;
 
-                        // The log line is written only on an attempt numbered 3 that gets this far
-                        // without throwing, whatever its result.
-                        if (respCount == 3)
+                        // The log line is written only when the fourth and last attempt fails.
+                        if (respCount == 4)
                         {
                             var path = @"C:/Temp/produtos_qtd_log.txt";
                             if (!File.Exists(path))
@@ -78,12 +85,6 @@ namespace AlneVio.Application.Handlers.Produto
                             sw.WriteLine("Não foi possível obter os produtos do ecommerce.");
                             sw.Close();
                         }
-                    }
-                    catch
-                    {
-                        // Any failure from the API, parsing or the repository is swallowed here
-                        // and retried, so it never reaches the outer catch.
-                        respResponse = false;
                     }
                 }
 

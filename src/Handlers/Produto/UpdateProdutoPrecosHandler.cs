@@ -79,9 +79,9 @@ namespace AlneVio.Application.Handlers.Produto
                                 logDesempenho.LogRes();
                                 respResponse = true;
                             }
-                            // Written only when attempt 3 returns without throwing. If that
-                            // attempt throws, nothing is logged here.
-                            if (respCount == 3)
+                            // Written only when the fourth and last attempt is refused. If that
+                            // attempt throws, the catch logs the exception instead.
+                            if (!respResponse && respCount == 4)
                             {
                                 var path1 = @"C:/Temp/precos_nao_enviados_log.txt";
                                 if (!File.Exists(path1))
@@ -93,10 +93,11 @@ namespace AlneVio.Application.Handlers.Produto
                                 sw1.Close();
                             }
                         }
-                        catch
+                        catch (Exception e)
                         {
-                            // If the call throws, response keeps the previous product's result or
-                            // null, and the loop simply tries again.
+                            // If the call throws, the exception is logged and the loop tries
+                            // again.
+                            Log.AddLog(e);
                             respResponse = false;
                         }
                     }
