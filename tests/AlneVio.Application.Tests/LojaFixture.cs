@@ -61,7 +61,7 @@ namespace AlneVio.Application.Tests
             var listener = new HttpListener();
             listener.Prefixes.Add(ConfigurationManager.AppSettings["URL"]);
             listener.Start();
-            Task.Run(() =>
+            _ = Task.Run(() =>
             {
                 while (true)
                 {
