@@ -49,7 +49,7 @@ namespace AlneVio.Application.Core
         public static int CategoryClear = Convert.ToInt32(ConfigurationManager.AppSettings["CategoryClear"]);
         public static int Logs = Convert.ToInt32(ConfigurationManager.AppSettings["Logs"]);
 
-        public static string LogPath = Convert.ToString(ConfigurationManager.AppSettings["LogPath"]);
+        public static string LogPath = ConfigurationManager.AppSettings["LogPath"];
 
 
         public static void FreezeThread()

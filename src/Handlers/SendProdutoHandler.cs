@@ -60,7 +60,7 @@ namespace AlneVio.Application.Handlers
                     {
                         var img = new ImagemDTO()
                         {
-                            ImagemBase64 = ImageToBase64.ConvertImageToBase64(Convert.ToString(produto.ImagemA)),
+                            ImagemBase64 = ImageToBase64.ConvertImageToBase64(produto.ImagemA),
                             Posicao = 1,
                             Generico = 1,
                             Principal = 1,
@@ -73,7 +73,7 @@ namespace AlneVio.Application.Handlers
                     {
                         var img = new ImagemDTO()
                         {
-                            ImagemBase64 = ImageToBase64.ConvertImageToBase64(Convert.ToString(produto.ImagemB)),
+                            ImagemBase64 = ImageToBase64.ConvertImageToBase64(produto.ImagemB),
                             Posicao = 2,
                             Generico = 1,
                             Principal = 0,
@@ -86,7 +86,7 @@ namespace AlneVio.Application.Handlers
                     {
                         var img = new ImagemDTO()
                         {
-                            ImagemBase64 = ImageToBase64.ConvertImageToBase64(Convert.ToString(produto.ImagemC)),
+                            ImagemBase64 = ImageToBase64.ConvertImageToBase64(produto.ImagemC),
                             Posicao = 3,
                             Generico = 1,
                             Principal = 0,
@@ -99,7 +99,7 @@ namespace AlneVio.Application.Handlers
                     {
                         var img = new ImagemDTO()
                         {
-                            ImagemBase64 = ImageToBase64.ConvertImageToBase64(Convert.ToString(produto.ImagemD)),
+                            ImagemBase64 = ImageToBase64.ConvertImageToBase64(produto.ImagemD),
                             Posicao = 4,
                             Generico = 1,
                             Principal = 0,
@@ -112,7 +112,7 @@ namespace AlneVio.Application.Handlers
                     {
                         var img = new ImagemDTO()
                         {
-                            ImagemBase64 = ImageToBase64.ConvertImageToBase64(Convert.ToString(produto.ImagemE)),
+                            ImagemBase64 = ImageToBase64.ConvertImageToBase64(produto.ImagemE),
                             Posicao = 5,
                             Generico = 1,
                             Principal = 0,
@@ -339,8 +339,8 @@ namespace AlneVio.Application.Handlers
                     {
                         Id = produto.Id,
                         Atualiza = produto.Atualiza,
-                        Codigo = Convert.ToString(produto.Id),
-                        CodigoCor = Convert.ToString(produto.GradeCor),
+                        Codigo = produto.Id,
+                        CodigoCor = produto.GradeCor,
                         CodigoTam = Convert.ToString(produto.GradeProduto),
                         Titulo = produto.Descricao,
                         Cor = produto.Cor,
@@ -372,7 +372,7 @@ namespace AlneVio.Application.Handlers
 
                 // Number of batches, rounded up in the loop below. For example, 25 products with a
                 // batch size of 10 give 2.5, so three batches are sent: 10, 10 and 5 products.
-                var paging = (double)produtosDTO.Count / (double)Global.OffSetSendProdutos;
+                var paging = (double)produtosDTO.Count / Global.OffSetSendProdutos;
 
                 int i = 1;
                 while (i <= Math.Ceiling(paging))
@@ -418,7 +418,7 @@ namespace AlneVio.Application.Handlers
                     }
                     StreamWriter writer1 = System.IO.File.AppendText(file);
 
-                    writer1.WriteLine(sJson.ToString());
+                    writer1.WriteLine(sJson);
 
                     writer1.Close();
 

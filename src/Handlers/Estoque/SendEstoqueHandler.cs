@@ -100,7 +100,7 @@ namespace AlneVio.Application.Handlers.Estoque
 
                                 using StreamWriter textFile = File.AppendText(path);
                                 textFile.WriteLine(response.ToString());
-                                textFile.WriteLine(request.ToString());
+                                textFile.WriteLine(request);
                                 textFile.Close();
 
                                 respResponse = true;
@@ -121,7 +121,7 @@ namespace AlneVio.Application.Handlers.Estoque
 
                                 using StreamWriter textFile = File.AppendText(path);
                                 textFile.WriteLine(response.ToString());
-                                textFile.WriteLine(request.ToString());
+                                textFile.WriteLine(request);
                                 textFile.Close();
 
                                 respResponse = true;
@@ -140,7 +140,7 @@ namespace AlneVio.Application.Handlers.Estoque
 
                                 using StreamWriter sw = File.AppendText(path);
                                 sw.WriteLine(response.ToString());
-                                sw.WriteLine(request.ToString());
+                                sw.WriteLine(request);
                                 sw.Close();
                             }
                         }

@@ -47,9 +47,9 @@ namespace AlneVio.Application.Handlers.Imagem
                 // abort the run.
                 foreach (var listaimagens in listaMapaImagens)
                 {
-                    var productId = Convert.ToString(listaimagens[0].Codigo);
-                    var variation = Convert.ToString(listaimagens[0].Variacao);
-                    var secondVariation = Convert.ToString(listaimagens[0].CodigoTamanho);
+                    var productId = listaimagens[0].Codigo;
+                    var variation = listaimagens[0].Variacao;
+                    var secondVariation = listaimagens[0].CodigoTamanho;
 
                     // The delete runs before the upload, so if the upload then fails, the
                     // variation is left with no images in the store.
@@ -87,7 +87,7 @@ namespace AlneVio.Application.Handlers.Imagem
                     }
 
                     using StreamWriter sw = File.AppendText(getJsonImage);
-                    sw.WriteLine(request.ToString());
+                    sw.WriteLine(request);
                     sw.Close();
 
                     respResponse = false;

@@ -38,7 +38,7 @@ namespace AlneVio.Application.Handlers.Pedido
             try
             {
                 LogDesempenho LogDesempenho = new LogDesempenho();
-                NotaFiscalApi nfApi = new Core.Api.NotaFiscalApi();
+                NotaFiscalApi nfApi = new NotaFiscalApi();
 
                 LogDesempenho.LogEtapaIni("busca das notas fiscais no banco de dados");
                 var listaNFs = await _repository.GetNFs();
@@ -97,7 +97,7 @@ namespace AlneVio.Application.Handlers.Pedido
 
                                 using StreamWriter sw = File.AppendText(path);
                                 sw.WriteLine(response.ToString());
-                                sw.WriteLine(requestErrorContent.ToString());
+                                sw.WriteLine(requestErrorContent);
                                 sw.Close();
 
                                 // A rejection also ends the loop, since resending the same payload

@@ -20,7 +20,7 @@ namespace AlneVio.Application.Handlers.Produto
     public class GetProdutoHandler
     {
         private readonly IProdutoRepository _repository;
-        dynamic response;
+        ProdutosGetQtdResponse response;
         bool respResponse;
         int respCount;
         public GetProdutoHandler(IProdutoRepository repository)

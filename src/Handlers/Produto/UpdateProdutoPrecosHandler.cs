@@ -43,7 +43,7 @@ namespace AlneVio.Application.Handlers.Produto
                     var produtoPrecoList = new List<ProdutoPrecoDTO>();
                     var produtoPrecoDto = new ProdutoPrecoDTO
                     {
-                        ProdutoCodigoCor = produtoPreco.Id.ToString(),
+                        ProdutoCodigoCor = produtoPreco.Id,
                         PrecoDe = produtoPreco.PrecoDe,
                         PrecoPor = produtoPreco.PrecoPor,
                         ManterDesconto = produtoPreco.ManterDesconto,
@@ -62,7 +62,7 @@ namespace AlneVio.Application.Handlers.Produto
                         File.Create(path).Close();
                     }
                     StreamWriter sw = File.AppendText(path);
-                    sw.WriteLine(preco_json.ToString());
+                    sw.WriteLine(preco_json);
                     sw.Close();
                     // At most four attempts per product, with respCount running from 1 to 4.
                     while (respResponse == false && respCount <= 3)
