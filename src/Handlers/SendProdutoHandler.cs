@@ -136,7 +136,6 @@ namespace AlneVio.Application.Handlers
                     if (produto.CategoriaCodigo != 0 && !string.IsNullOrWhiteSpace(produto.CategoriaDescricao))
                     {
                         var caracteristicas = new List<CaracteristicaDTO>();
-                        var atributosList = new List<AtributoDTO>();
 
                         // Each characteristic slot A to E is used only with both a non-zero code
                         // and a description. Each one becomes its own characteristic, holding a
@@ -148,7 +147,6 @@ namespace AlneVio.Application.Handlers
                                 Nome = produto.CaracteristicaADescricao,
                                 Codigo = produto.CaracteristicaACodigo
                             };
-                            atributosList.Insert(0, atributo);
                             var atributos = new AtributosDTO()
                             {
                                 atributoDTO = new AtributoDTO[] { atributo }
@@ -176,7 +174,6 @@ namespace AlneVio.Application.Handlers
                                 Nome = produto.CaracteristicaBDescricao,
                                 Codigo = produto.CaracteristicaBCodigo
                             };
-                            atributosList.Insert(0, atributo);
                             var atributos = new AtributosDTO()
                             {
                                 atributoDTO = new AtributoDTO[] { atributo }
@@ -203,7 +200,6 @@ namespace AlneVio.Application.Handlers
                                 Nome = produto.CaracteristicaCDescricao,
                                 Codigo = produto.CaracteristicaCCodigo
                             };
-                            atributosList.Insert(0, atributo);
                             var atributos = new AtributosDTO()
                             {
                                 atributoDTO = new AtributoDTO[] { atributo }
@@ -230,7 +226,6 @@ namespace AlneVio.Application.Handlers
                                 Nome = produto.CaracteristicaDDescricao,
                                 Codigo = produto.CaracteristicaDCodigo
                             };
-                            atributosList.Insert(0, atributo);
                             var atributos = new AtributosDTO()
                             {
                                 atributoDTO = new AtributoDTO[] { atributo }
@@ -257,7 +252,6 @@ namespace AlneVio.Application.Handlers
                                 Nome = produto.CaracteristicaEDescricao,
                                 Codigo = produto.CaracteristicaECodigo
                             };
-                            atributosList.Insert(0, atributo);
                             var atributos = new AtributosDTO()
                             {
                                 atributoDTO = new AtributoDTO[] { atributo }
@@ -378,7 +372,6 @@ namespace AlneVio.Application.Handlers
                 while (i <= Math.Ceiling(paging))
                 {
                     var produtoDTORow = new List<ProdutoDTO>();
-                    var arrayRow = "";
                     // End index of this batch (exclusive), capped at the list size so the last
                     // batch may be shorter. With 25 products, size 10 and i = 3, this is 25 rather
                     // than 30.
@@ -388,8 +381,6 @@ namespace AlneVio.Application.Handlers
 
                     for (int j = rowset; j < maxRange; j++)
                     {
-                        // Builds an "Id - size code" list for this batch.
-                        arrayRow = arrayRow + produtosDTO[j].Id + " - " + produtosDTO[j].CodigoTam + ", ";
                         produtoDTORow.Add(produtosDTO[j]);
                     }
 
@@ -521,8 +512,6 @@ namespace AlneVio.Application.Handlers
 
             bool respResponse = false;
             int respCount = 0;
-
-            var sJson = JsonConvert.SerializeObject(requestData);
 
             // The third failed answer returns false, so at most three requests are made.
             while (!respResponse && respCount <= 3)

@@ -20,15 +20,14 @@ namespace AlneVio.Application.Services
         {
             if (Global.Logs == 1)
             {
-                string arq1 = caminhoLog;
                 // The file is created first when it is missing, so that the append below starts
                 // from an existing file.
-                if (!File.Exists(arq1))
+                if (!File.Exists(caminhoLog))
                 {
-                    File.Create(arq1).Close();
+                    File.Create(caminhoLog).Close();
                 }
 
-                StreamWriter w = File.AppendText(arq1);
+                StreamWriter w = File.AppendText(caminhoLog);
                 w.WriteLine("Iniciou integração com a Moovin às " + DateTime.Now.ToString());
                 w.Close();
             }
@@ -38,13 +37,12 @@ namespace AlneVio.Application.Services
         {
             if (Global.Logs == 1)
             {
-                string arq1 = caminhoLog;
-                if (!File.Exists(arq1))
+                if (!File.Exists(caminhoLog))
                 {
-                    File.Create(arq1).Close();
+                    File.Create(caminhoLog).Close();
                 }
 
-                StreamWriter w = File.AppendText(arq1);
+                StreamWriter w = File.AppendText(caminhoLog);
                 w.WriteLine("Terminou integração com a Moovin às " + DateTime.Now.ToString());
                 w.Close();
             }
@@ -54,13 +52,12 @@ namespace AlneVio.Application.Services
         {
             if (Global.Logs == 1)
             {
-                string arq1 = caminhoLog;
-                if (!File.Exists(arq1))
+                if (!File.Exists(caminhoLog))
                 {
-                    File.Create(arq1).Close();
+                    File.Create(caminhoLog).Close();
                 }
 
-                StreamWriter w = File.AppendText(arq1);
+                StreamWriter w = File.AppendText(caminhoLog);
                 w.WriteLine("Enviou informação para a Moovin às " + DateTime.Now.ToString());
                 w.Close();
             }
@@ -74,13 +71,12 @@ namespace AlneVio.Application.Services
         {
             if (Global.Logs == 1)
             {
-                string arq1 = caminhoLog;
-                if (!File.Exists(arq1))
+                if (!File.Exists(caminhoLog))
                 {
-                    File.Create(arq1).Close();
+                    File.Create(caminhoLog).Close();
                 }
 
-                StreamWriter w = File.AppendText(arq1);
+                StreamWriter w = File.AppendText(caminhoLog);
                 w.WriteLine(string.Format("Estoque código {0}, enviado {1} vezes", codigo, vezes) + DateTime.Now.ToString());
                 w.Close();
             }
@@ -93,13 +89,12 @@ namespace AlneVio.Application.Services
         {
             if (Global.Logs == 1)
             {
-                string arq1 = caminhoLog;
-                if (!File.Exists(arq1))
+                if (!File.Exists(caminhoLog))
                 {
-                    File.Create(arq1).Close();
+                    File.Create(caminhoLog).Close();
                 }
 
-                StreamWriter w = File.AppendText(arq1);
+                StreamWriter w = File.AppendText(caminhoLog);
                 w.WriteLine(DateTime.Now.ToString() + text);
                 w.Close();
             }
@@ -109,13 +104,12 @@ namespace AlneVio.Application.Services
         {
             if (Global.Logs == 1)
             {
-                string arq1 = caminhoLog;
-                if (!File.Exists(arq1))
+                if (!File.Exists(caminhoLog))
                 {
-                    File.Create(arq1).Close();
+                    File.Create(caminhoLog).Close();
                 }
 
-                StreamWriter w = File.AppendText(arq1);
+                StreamWriter w = File.AppendText(caminhoLog);
                 w.WriteLine("Retornou informação da Moovin às " + DateTime.Now.ToString());
                 w.Close();
             }
@@ -129,13 +123,12 @@ namespace AlneVio.Application.Services
         {
             if (Global.Logs == 1)
             {
-                string arq1 = caminhoLog;
-                if (!File.Exists(arq1))
+                if (!File.Exists(caminhoLog))
                 {
-                    File.Create(arq1).Close();
+                    File.Create(caminhoLog).Close();
                 }
 
-                StreamWriter w = File.AppendText(arq1);
+                StreamWriter w = File.AppendText(caminhoLog);
                 w.WriteLine("Iniciou " + etapa + " às " + DateTime.Now.ToString());
                 w.Close();
             }
@@ -145,13 +138,12 @@ namespace AlneVio.Application.Services
         {
             if (Global.Logs == 1)
             {
-                string arq1 = caminhoLog;
-                if (!File.Exists(arq1))
+                if (!File.Exists(caminhoLog))
                 {
-                    File.Create(arq1).Close();
+                    File.Create(caminhoLog).Close();
                 }
 
-                StreamWriter w = File.AppendText(arq1);
+                StreamWriter w = File.AppendText(caminhoLog);
                 w.WriteLine("Finalizou " + etapa + " às " + DateTime.Now.ToString());
                 w.Close();
             }

@@ -17,12 +17,11 @@ namespace AlneVio.Application.Core.Api
         public Api()
         {
             // Timeout of 500000 ms, about 8.3 minutes, to allow large batch posts.
-            HttpClient httpClient = new HttpClient
+            HttpClient = new HttpClient
             {
                 BaseAddress = new Uri(ConfigurationManager.AppSettings["URL"]),
                 Timeout = TimeSpan.FromMilliseconds(500_000)
             };
-            HttpClient = httpClient;
         }
     }
 }

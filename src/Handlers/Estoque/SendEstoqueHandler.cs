@@ -171,8 +171,6 @@ namespace AlneVio.Application.Handlers.Estoque
 
                             // Any other exception is written to the unknown-error log with its
                             // stack trace.
-                            var jsonEstoque = JsonConvert.SerializeObject(estoqueRequest);
-
                             var path = @"C:/Temp/estoque_erro_desconhecido_log.txt";
 
                             if (!File.Exists(path))

@@ -49,7 +49,6 @@ namespace AlneVio.Application.Handlers.Imagem
                 {
                     var productId = listaimagens[0].Codigo;
                     var variation = listaimagens[0].Variacao;
-                    var secondVariation = listaimagens[0].CodigoTamanho;
 
                     // The delete runs before the upload, so if the upload then fails, the
                     // variation is left with no images in the store.
