@@ -149,7 +149,7 @@ namespace AlneVio.Application.Handlers
                             };
                             var atributos = new AtributosDTO()
                             {
-                                atributoDTO = new AtributoDTO[] { atributo }
+                                Atributo = new AtributoDTO[] { atributo }
                             };
                            
                             var caracteristica = new CaracteristicaDTO()
@@ -176,7 +176,7 @@ namespace AlneVio.Application.Handlers
                             };
                             var atributos = new AtributosDTO()
                             {
-                                atributoDTO = new AtributoDTO[] { atributo }
+                                Atributo = new AtributoDTO[] { atributo }
                             };
                             var caracteristica = new CaracteristicaDTO()
                             {
@@ -202,7 +202,7 @@ namespace AlneVio.Application.Handlers
                             };
                             var atributos = new AtributosDTO()
                             {
-                                atributoDTO = new AtributoDTO[] { atributo }
+                                Atributo = new AtributoDTO[] { atributo }
                             };
                             var caracteristica = new CaracteristicaDTO()
                             {
@@ -228,7 +228,7 @@ namespace AlneVio.Application.Handlers
                             };
                             var atributos = new AtributosDTO()
                             {
-                                atributoDTO = new AtributoDTO[] { atributo }
+                                Atributo = new AtributoDTO[] { atributo }
                             };
                             var caracteristica = new CaracteristicaDTO()
                             {
@@ -254,7 +254,7 @@ namespace AlneVio.Application.Handlers
                             };
                             var atributos = new AtributosDTO()
                             {
-                                atributoDTO = new AtributoDTO[] { atributo }
+                                Atributo = new AtributoDTO[] { atributo }
                             };
                             var caracteristica = new CaracteristicaDTO()
                             {
@@ -323,7 +323,7 @@ namespace AlneVio.Application.Handlers
 
                     // Whether existing categories are cleared comes from a global setting, not
                     // from the product. It applies to every product in the run.
-                    var Cat = new CategoriasDTO()
+                    var categoriasDTO = new CategoriasDTO()
                     {
                         LimparCategorias = Global.CategoryClear,
                         Categoria = categorias.ToArray()
@@ -357,7 +357,7 @@ namespace AlneVio.Application.Handlers
                         NcmOrigem = Convert.ToInt32(produto.NcmOrigem),
                         DataCadastro = produto.DataInclusao.ToString("yyyy-MM-dd HH:mm:ss"),
                         Imagens = prodImagens,
-                        Categorias = Cat
+                        Categorias = categoriasDTO
                     };
 
                     produtosDTO.Add(produtoDTO);
@@ -399,19 +399,19 @@ namespace AlneVio.Application.Handlers
                     // attempt fails.
                     var sJson = JsonConvert.SerializeObject(requestData);
 
-                    var file = @"C:/Temp/produtos_json.txt";
+                    var jsonFile = @"C:/Temp/produtos_json.txt";
                     // AppendText also creates a missing file, so this only ensures the file exists
                     // first. The C:/Temp folder itself must already exist, or the write throws and
                     // aborts the whole run.
-                    if (!File.Exists(file))
+                    if (!File.Exists(jsonFile))
                     {
-                        File.Create(file).Close();
+                        File.Create(jsonFile).Close();
                     }
-                    StreamWriter writer1 = System.IO.File.AppendText(file);
+                    StreamWriter jsonWriter = System.IO.File.AppendText(jsonFile);
 
-                    writer1.WriteLine(sJson);
+                    jsonWriter.WriteLine(sJson);
 
-                    writer1.Close();
+                    jsonWriter.Close();
 
                     // Each batch gets at most three attempts: respCount starts at 0 and the loop
                     // stops once it reaches 3. A success ends the loop early.
@@ -433,16 +433,16 @@ namespace AlneVio.Application.Handlers
                             
                             if (!respResponse && respCount == 3)
                             {
-                                var file1 = @"C:/Temp/produtos_nao_enviados_log.txt";
-                                if (!File.Exists(file1))
+                                var logFile = @"C:/Temp/produtos_nao_enviados_log.txt";
+                                if (!File.Exists(logFile))
                                 {
-                                    File.Create(file1).Close();
+                                    File.Create(logFile).Close();
                                 }
-                                StreamWriter writer = System.IO.File.AppendText(file1);
+                                StreamWriter logWriter = System.IO.File.AppendText(logFile);
 
-                                writer.WriteLine(response.ToString());
+                                logWriter.WriteLine(response.ToString());
 
-                                writer.Close();
+                                logWriter.Close();
                             }
 
                         }
@@ -489,7 +489,7 @@ namespace AlneVio.Application.Handlers
                 Imagens = new ImagensDTO() { LimparImagens = 1, Imagens = null }
             };
 
-            var responses = new ProdutoImagemDTO[] { produtoDTO };
+            var produtos = new ProdutoImagemDTO[] { produtoDTO };
 
             // Only one of the two variant codes is set, so the request names either a color
             // variant or a size variant, never both.
@@ -505,7 +505,7 @@ namespace AlneVio.Application.Handlers
 
             var requestData = new ProdutoImagemRequest()
             {
-                Produtos = responses
+                Produtos = produtos
             };
 
 

@@ -14,14 +14,13 @@ namespace AlneVio.Application.DataTransferObjects.Atributo
     }
 
     /// <summary>
-    /// Wrapper serialized under "atributo"; the property name is lower-case but the JSON name comes
-    /// from the attribute.
+    /// Wrapper whose attributes are serialized under "atributo".
     /// </summary>
     public class AtributosDTO
     {
         #region Propriedades
         [JsonProperty("atributo")]
-        public AtributoDTO[] atributoDTO { get; set; }
+        public AtributoDTO[] Atributo { get; set; }
         #endregion
     }
 }

@@ -35,20 +35,20 @@ namespace AlneVio.Application.Handlers.Estoque
         {
             try
             {
-                LogDesempenho LogDesempenho = new LogDesempenho();
+                LogDesempenho logDesempenho = new LogDesempenho();
                 EstoqueApi estoqueApi = new EstoqueApi();
 
-                LogDesempenho.LogEtapaIni("busca do estoque no banco de dados");
+                logDesempenho.LogEtapaIni("busca do estoque no banco de dados");
                 var listaEstoque = await _repository.GetEstoque();
-                LogDesempenho.LogEtapaFim("busca do estoque no banco de dados");
+                logDesempenho.LogEtapaFim("busca do estoque no banco de dados");
 
                 foreach (var estoque in listaEstoque)
                 {
-                    var estoqueDTO = new List<EstoqueDTO>();
+                    var estoquesDTO = new List<EstoqueDTO>();
 
                     // The quantity sent is the stock without reservations, so units held for open
                     // orders are not offered for sale online.
-                    var estoque1 = new EstoqueDTO()
+                    var estoqueDTO = new EstoqueDTO()
                     {
                         Id = estoque.Id,
                         Quantidade = estoque.QuantidadeDeEstoqueSemReservas,
@@ -59,11 +59,11 @@ namespace AlneVio.Application.Handlers.Estoque
                         PrazoExtra = estoque.PrazoExtra
                     };
 
-                    estoqueDTO.Add(estoque1);
+                    estoquesDTO.Add(estoqueDTO);
 
                     var estoqueRequest = new EstoqueRequest()
                     {
-                        Estoque = estoqueDTO.ToArray()
+                        Estoque = estoquesDTO.ToArray()
                     };
 
                     respResponse = false;
@@ -76,12 +76,12 @@ namespace AlneVio.Application.Handlers.Estoque
                         respCount++;
                         try
                         {
-                            LogDesempenho.LogReq();
+                            logDesempenho.LogReq();
                             response = await estoqueApi.SendEstoque(estoqueRequest);
 
                             if (response.Error.Equals("0")) // Entrada na api
                             {
-                                LogDesempenho.LogRes();
+                                logDesempenho.LogRes();
                                 respResponse = true;
                             }
 

@@ -35,12 +35,12 @@ namespace AlneVio.Application.Handlers.Imagem
         {
             try
             {
-                LogDesempenho LogDesempenho = new LogDesempenho();
+                LogDesempenho logDesempenho = new LogDesempenho();
                 ImagemApi imagemApi = new ImagemApi();
 
-                LogDesempenho.LogEtapaIni("busca das imagens no banco de dados");
+                logDesempenho.LogEtapaIni("busca das imagens no banco de dados");
                 var listaMapaImagens = await _repository.GetImagens();
-                LogDesempenho.LogEtapaFim("busca das imagens no banco de dados");
+                logDesempenho.LogEtapaFim("busca das imagens no banco de dados");
 
                 // Each inner list holds the images of one product and variation, so the first
                 // entry supplies the keys for the whole group; an empty group would throw here and
@@ -78,14 +78,14 @@ namespace AlneVio.Application.Handlers.Imagem
                     // Every payload is appended to this file before sending, successful or not, so
                     // the file grows on every run.
                     var request = JsonConvert.SerializeObject(requestData);
-                    var getJsonImage = @"C:/Temp/imagens_json.txt";
+                    var jsonFile = @"C:/Temp/imagens_json.txt";
 
-                    if (!File.Exists(getJsonImage))
+                    if (!File.Exists(jsonFile))
                     {
-                        File.Create(getJsonImage).Close();
+                        File.Create(jsonFile).Close();
                     }
 
-                    using StreamWriter sw = File.AppendText(getJsonImage);
+                    using StreamWriter sw = File.AppendText(jsonFile);
                     sw.WriteLine(request);
                     sw.Close();
 
@@ -99,14 +99,14 @@ namespace AlneVio.Application.Handlers.Imagem
                         respCount++;
                         try
                         {
-                            LogDesempenho.LogReq();
+                            logDesempenho.LogReq();
                             response = await imagemApi.SendImagem(requestData);
 
                             // A non-"0" answer leaves respResponse false, so the request is sent
                             // again.
                             if (response.Error.Equals("0"))
                             {
-                                LogDesempenho.LogRes();
+                                logDesempenho.LogRes();
                                 respResponse = true;
                             }
 

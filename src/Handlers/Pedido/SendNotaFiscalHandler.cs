@@ -37,12 +37,12 @@ namespace AlneVio.Application.Handlers.Pedido
         {
             try
             {
-                LogDesempenho LogDesempenho = new LogDesempenho();
+                LogDesempenho logDesempenho = new LogDesempenho();
                 NotaFiscalApi nfApi = new NotaFiscalApi();
 
-                LogDesempenho.LogEtapaIni("busca das notas fiscais no banco de dados");
+                logDesempenho.LogEtapaIni("busca das notas fiscais no banco de dados");
                 var listaNFs = await _repository.GetNFs();
-                LogDesempenho.LogEtapaFim("busca das notas fiscais no banco de dados");
+                logDesempenho.LogEtapaFim("busca das notas fiscais no banco de dados");
 
                 foreach (var nf in listaNFs)
                 {
@@ -79,7 +79,7 @@ namespace AlneVio.Application.Handlers.Pedido
                                     Log.AddLog("Não foi possível atualizar o status do pedido");
                                 }
 
-                                LogDesempenho.LogRes();
+                                logDesempenho.LogRes();
                                 respResponse = true;
                             }
                             else

@@ -83,14 +83,14 @@ namespace AlneVio.Application.Handlers.Produto
                             // attempt throws, the catch logs the exception instead.
                             if (!respResponse && respCount == 4)
                             {
-                                var path1 = @"C:/Temp/precos_nao_enviados_log.txt";
-                                if (!File.Exists(path1))
+                                var logPath = @"C:/Temp/precos_nao_enviados_log.txt";
+                                if (!File.Exists(logPath))
                                 {
-                                    File.Create(path1).Close();
+                                    File.Create(logPath).Close();
                                 }
-                                StreamWriter sw1 = File.AppendText(path1);
-                                sw1.WriteLine(response.ToString());
-                                sw1.Close();
+                                StreamWriter logWriter = File.AppendText(logPath);
+                                logWriter.WriteLine(response.ToString());
+                                logWriter.Close();
                             }
                         }
                         catch (Exception e)
